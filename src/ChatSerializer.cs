@@ -67,7 +67,7 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                             // Passing null makes Read create a fresh User for each list element
                             // instead of filling an existing one.
-                            global::ChatAPP.User tmp1 = Read(null, reader);
+                            global::ChatAPP.User tmp1 = Read((global::ChatAPP.User)null, reader);
                             ProtoBuf.ProtoReader.EndSubItem(token, reader);
                             tmp0.Add(tmp1);
                         }
