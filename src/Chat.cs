@@ -5,7 +5,7 @@ namespace ChatAPP
 {
     public class Chat : IExtensible
     {
-        // ChatSerializer adds to this list and never stores a new one back.
+        // ChatSerializer adds to this list, or stores a new one here when it is null.
         public List<User> user = new List<User>();
 
         private IExtension extensionObject;

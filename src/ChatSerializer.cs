@@ -58,6 +58,7 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
                         global::System.Collections.Generic.List<ChatAPP.User> tmp = obj.user;
                         if ((tmp == null)) {
                             tmp = new global::System.Collections.Generic.List<ChatAPP.User>();
+                            obj.user = tmp;
                         }
                         int fieldNumber = reader.FieldNumber;
                         // Adjacent field-1 entries are read in one run while the next header

@@ -37,6 +37,10 @@ public class ChatSerializerTests
         Assert.Equal(2, back.user.Count);
         Assert.Equal(("ann", "hello all", "ann@example.com"), (back.user[0].name, back.user[0].chat, back.user[0].email));
         Assert.Equal(("bob", "hi ann", "bob@example.com"), (back.user[1].name, back.user[1].chat, back.user[1].email));
+
+        // A Chat whose list is null gets a new list holding the users read.
+        back = (Chat)new ChatSerializer().Deserialize(new MemoryStream(data), new Chat { user = null }, typeof(Chat));
+        Assert.Equal(new[] { "ann", "bob" }, back.user.ConvertAll(u => u.name));
     }
 
     [Fact]
