@@ -8,17 +8,17 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
         private static void Write(ChatAPP.Chat obj, ProtoBuf.ProtoWriter dest) {
             // Only the exact type is handled. Subclasses are rejected because knownTypes lists no
             // derived types.
-            if ((((global::ChatAPP.Chat)(obj)).GetType() != typeof(global::ChatAPP.Chat))) {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChatAPP.Chat), ((global::ChatAPP.Chat)(obj)).GetType());
+            if ((obj.GetType() != typeof(global::ChatAPP.Chat))) {
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChatAPP.Chat), obj.GetType());
             }
     {
-        global::System.Collections.Generic.List<ChatAPP.User> val = ((global::ChatAPP.Chat)(obj)).user;
+        global::System.Collections.Generic.List<ChatAPP.User> val = obj.user;
         if ((val != null)) {
             global::System.Collections.Generic.List<ChatAPP.User> seqVal = val;
             global::System.Collections.Generic.List<ChatAPP.User>.Enumerator en = seqVal.GetEnumerator();
             try {
                 while (en.MoveNext()) {
-                    global::ChatAPP.User item = ((global::ChatAPP.User)(en.Current));
+                    global::ChatAPP.User item = en.Current;
                     // Each User is a length-prefixed sub-message under field 1. The start and end
                     // tokens bracket the nested write so its length can be recorded.
                     ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
@@ -34,7 +34,7 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
     }
     // Unknown fields kept from an earlier read are written after the known ones. This keeps them
     // for round-tripping, though their original position is not kept.
-    ProtoBuf.ProtoWriter.AppendExtensionData(((global::ChatAPP.Chat)(obj)), dest);
+    ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
         }
         private static global::ChatAPP.Chat Read(global::ChatAPP.Chat obj, ProtoBuf.ProtoReader reader) {
             int field;
@@ -86,11 +86,11 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
         }
 
         private static void Write(ChatAPP.User obj, ProtoBuf.ProtoWriter dest) {
-            if ((((global::ChatAPP.User)(obj)).GetType() != typeof(global::ChatAPP.User))) {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChatAPP.User), ((global::ChatAPP.User)(obj)).GetType());
+            if ((obj.GetType() != typeof(global::ChatAPP.User))) {
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChatAPP.User), obj.GetType());
             }
     {
-        string tmp = ((global::ChatAPP.User)(obj)).name;
+        string tmp = obj.name;
         // A null name is left out entirely.
         if ((tmp != null)) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
@@ -98,14 +98,14 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
         }
     }
     {
-        string tmp = ((global::ChatAPP.User)(obj)).chat;
+        string tmp = obj.chat;
         if ((tmp != null)) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, dest);
             ProtoBuf.ProtoWriter.WriteString(tmp, dest);
         }
     }
     {
-        string tmp = ((global::ChatAPP.User)(obj)).email;
+        string tmp = obj.email;
         if ((tmp != null)) {
             // An empty e-mail is treated like null and never written, so reading it back leaves
             // email at whatever a new User holds, not "".
@@ -119,7 +119,7 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
         }
     }
     // Unknown fields kept from an earlier read are written after name, chat and email.
-    ProtoBuf.ProtoWriter.AppendExtensionData(((global::ChatAPP.User)(obj)), dest);
+    ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
         }
         private static global::ChatAPP.User Read(global::ChatAPP.User obj, ProtoBuf.ProtoReader reader) {
             int field;
