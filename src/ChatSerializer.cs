@@ -14,8 +14,7 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
     {
         global::System.Collections.Generic.List<ChatAPP.User> val = obj.user;
         if ((val != null)) {
-            global::System.Collections.Generic.List<ChatAPP.User> seqVal = val;
-            global::System.Collections.Generic.List<ChatAPP.User>.Enumerator en = seqVal.GetEnumerator();
+            global::System.Collections.Generic.List<ChatAPP.User>.Enumerator en = val.GetEnumerator();
             try {
                 while (en.MoveNext()) {
                     global::ChatAPP.User item = en.Current;
@@ -64,13 +63,12 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
                         // Adjacent field-1 entries are read in one run while the next header
                         // repeats the same number. A later, separated field 1 re-enters this case.
                         do {
-                            global::System.Collections.Generic.List<ChatAPP.User> tmp0 = tmp;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                             // Passing null makes Read create a fresh User for each list element
                             // instead of filling an existing one.
                             global::ChatAPP.User tmp1 = Read((global::ChatAPP.User)null, reader);
                             ProtoBuf.ProtoReader.EndSubItem(token, reader);
-                            tmp0.Add(tmp1);
+                            tmp.Add(tmp1);
                         }
                         while (reader.TryReadFieldHeader(fieldNumber));
                         continue;
@@ -184,8 +182,7 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
     /// -1. The switch cases in Serialize and Deserialize must follow this order.
     /// </summary>
     protected override int GetKeyImpl(System.Type type) {
-        int MetaKey = global::System.Array.IndexOf(knownTypes, type);
-        return (MetaKey + 0);
+        return global::System.Array.IndexOf(knownTypes, type);
     }
     
     protected override void Serialize(int MetaKey, object value, ProtoBuf.ProtoWriter dest) {
