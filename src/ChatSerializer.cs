@@ -66,9 +66,9 @@ public sealed class ChatSerializer : ProtoBuf.Meta.TypeModel
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                             // Passing null makes Read create a fresh User for each list element
                             // instead of filling an existing one.
-                            global::ChatAPP.User tmp1 = Read((global::ChatAPP.User)null, reader);
+                            global::ChatAPP.User item = Read((global::ChatAPP.User)null, reader);
                             ProtoBuf.ProtoReader.EndSubItem(token, reader);
-                            tmp.Add(tmp1);
+                            tmp.Add(item);
                         }
                         while (reader.TryReadFieldHeader(fieldNumber));
                         continue;
