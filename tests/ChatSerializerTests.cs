@@ -12,9 +12,9 @@ public class ChatSerializerTests
         return stream.ToArray();
     }
 
-    private static object Read(byte[] data, Type type)
+    private static object Read(byte[] data, Type type, object value = null)
     {
-        return new ChatSerializer().Deserialize(new MemoryStream(data), null, type);
+        return new ChatSerializer().Deserialize(new MemoryStream(data), value, type);
     }
 
     private static User NewUser(string name, string chat, string email)
@@ -39,7 +39,7 @@ public class ChatSerializerTests
         Assert.Equal(("bob", "hi ann", "bob@example.com"), (back.user[1].name, back.user[1].chat, back.user[1].email));
 
         // A Chat whose list is null gets a new list holding the users read.
-        back = (Chat)new ChatSerializer().Deserialize(new MemoryStream(data), new Chat { user = null }, typeof(Chat));
+        back = (Chat)Read(data, typeof(Chat), new Chat { user = null });
         Assert.Equal(new[] { "ann", "bob" }, back.user.ConvertAll(u => u.name));
     }
 
